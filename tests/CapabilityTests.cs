@@ -286,4 +286,30 @@ public class CapabilityTests
         Common.Params.ConstValue.OnSwitchLanguage();
         Assert.Null(gradientField.Title);
     }
+
+    [Fact]
+    public void InitTellsBindingsOfTheDclkPhaseList()
+    {
+        var capability = new Chip_MBS7264_Capability();
+        var raised = new List<string>();
+        capability.PropertyChanged += (sender, e) => raised.Add(e.PropertyName);
+
+        Start(capability);
+
+        Assert.Contains("DclkPahse_ItemSourse", raised);
+    }
+
+    [Fact]
+    public void SetControlStatusEnablesTheGrayDepthOnlyWithCompensationOff()
+    {
+        var capability = Start();
+        grayDepthCombo.SetControlEnableValue(false);
+        capability.SetControlStatus();
+        Assert.True(grayDepthCombo.IsEnabled);
+
+        capability.GrayEnable = 1;
+        grayDepthCombo.SetControlEnableValue(true);
+        capability.SetControlStatus();
+        Assert.False(grayDepthCombo.IsEnabled);
+    }
 }

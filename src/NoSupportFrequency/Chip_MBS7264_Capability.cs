@@ -137,10 +137,8 @@ namespace Chip_MBS7264_Pro.NoSupportFrequency
             var comboxControl = ExpandHelper.FindFrequencyControl("GrayDepth",FreqyencyGroupEnum.Expand) as NovaComboBox;
             if (comboxControl != null)
             {
-                // Enabled only for a negative grayEnable value, which the setters here never
-                // produce, so this override always disables the combo box. UpdateGrayDepth and
-                // UpdateGrayEnable set the real state.
-                comboxControl.SetControlEnableValue(grayEnable < 0);
+                // The depth can be chosen while gray compensation is off.
+                comboxControl.SetControlEnableValue(grayEnable <= 0);
             }
         }
         #endregion
@@ -436,9 +434,7 @@ namespace Chip_MBS7264_Pro.NoSupportFrequency
             set
             {
                 dclkPhase_ItemSourse = value;
-                // This raises DclkClock_ItemSourse, not DclkPahse_ItemSourse, so a binding to the
-                // phase list is not notified when the list is replaced.
-                RaisePropertyChanged("DclkClock_ItemSourse");
+                RaisePropertyChanged("DclkPahse_ItemSourse");
             }
         }
 
