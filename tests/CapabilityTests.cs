@@ -247,11 +247,12 @@ public class CapabilityTests
     public void ValidationMarksTheClockTimingAndEfficiencyControls()
     {
         var timing = new object[] { dclkCombo, mField, nField, divCombo, shadowField, gradientField };
+        IEnumerable<bool> Errors() => timing.Select(c => (bool)c.GetType().GetProperty("IsError").GetValue(c));
         var capability = Start();
-        Assert.Equal(new[] { false, false, false, false, false, false }, timing.Select(c => (bool)c.GetType().GetProperty("IsError").GetValue(c)));
+        Assert.Equal(new[] { false, false, false, false, false, false }, Errors());
 
         capability.DclkClock = new KeyAndValue { Key = 8 };
-        Assert.Equal(new[] { true, true, true, true, true, true }, timing.Select(c => (bool)c.GetType().GetProperty("IsError").GetValue(c)));
+        Assert.Equal(new[] { true, true, true, true, true, true }, Errors());
         Assert.False(brightText.IsError);
 
         card.ConstData.CabinetConstructionInfo.ModuleScanType = 32;
