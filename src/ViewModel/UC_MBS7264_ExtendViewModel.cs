@@ -2554,6 +2554,8 @@ namespace Chip_MBS7264_Pro.ViewModel
         {
             int length = this._registerList.Count + 2;
             byte[] groupBytes = new byte[length * 8];
+            // Bit 15 of registers 9 and 10 is changed only for this frame; the list gets its values back below.
+            uint[] keptBits = { this._registerList[9].R, this._registerList[9].G, this._registerList[9].B, this._registerList[10].R, this._registerList[10].G, this._registerList[10].B };
             //失效LED消除
             this._registerList[9].R = UIntOperation.SetBitsValue(this._registerList[9].R, 15, 15, 0);
             this._registerList[9].G = UIntOperation.SetBitsValue(this._registerList[9].G, 15, 15, 0);
@@ -2595,6 +2597,12 @@ namespace Chip_MBS7264_Pro.ViewModel
             groupBytes[155] = (byte)((this._registerList[10].G & 0xFF00) >> 8);
             groupBytes[156] = (byte)(this._registerList[10].B & 0xFF);
             groupBytes[157] = (byte)((this._registerList[10].B & 0xFF00) >> 8);
+            this._registerList[9].R = keptBits[0];
+            this._registerList[9].G = keptBits[1];
+            this._registerList[9].B = keptBits[2];
+            this._registerList[10].R = keptBits[3];
+            this._registerList[10].G = keptBits[4];
+            this._registerList[10].B = keptBits[5];
 
             return groupBytes;
         }
