@@ -2411,8 +2411,8 @@ namespace Chip_MBS7264_Pro.ViewModel
         /// <summary>
         /// Sends the register group twice, first with bit 15 of parameter 5 set and then with it
         /// cleared. The property setter raises UCPropertyNotify before each snapshot, and the
-        /// snapshot is read straight from _registerList. Exceptions are logged and the success box
-        /// is skipped, so the user sees nothing on failure.
+        /// snapshot is read straight from _registerList. Exceptions are logged, the flag is cleared
+        /// and the send-failed box is shown instead of the success box.
         /// </summary>
         private void OnClickFailureResetEn()
         {
@@ -2431,6 +2431,8 @@ namespace Chip_MBS7264_Pro.ViewModel
             catch (Exception ex)
             {
                 ChipLogger.Instance.Log("", $"OnClickFailureLEDEliminationEn Exception={ex}");
+                FailureResetEn = false;
+                NovaMessageBox.Show($"{LangStrResource.ModeBase.GetLangStrEx("参数下发失败！", "CabinetStr_SendFail")}", NovaMessageBoxImage.Error);
             }
 
         }
@@ -2500,6 +2502,7 @@ namespace Chip_MBS7264_Pro.ViewModel
             catch (Exception ex)
             {
                 ChipLogger.Instance.Log("", $"OnClickFailureLEDEliminationEn Exception={ex}");
+                NovaMessageBox.Show($"{LangStrResource.ModeBase.GetLangStrEx("参数下发失败！", "CabinetStr_SendFail")}", NovaMessageBoxImage.Error);
             }
         }
 
