@@ -39,15 +39,15 @@ namespace Chip_MBS7264_Pro.NoSupportFrequency
         private int partNumPerRef = 1; //每帧分块数量
         ObservableCollection<int> partNumPerRef_ItemSourse;
         decimal brightEfficiency = 0;
-        ObservableCollection<KeyAndValue> dclkDclock_ItemSourse;
-        private KeyAndValue dclkDclock;
+        ObservableCollection<KeyAndValue> dclkClock_ItemSourse;
+        private KeyAndValue dclkClock;
         private int _dclkDuty = 50;
         private int dclkPhase = 2;
         ObservableCollection<int> dclkPhase_ItemSourse;
         private int m = 2;
         private int n = 5;
         private int p = 0;
-        private float gclkDclock;
+        private float gclkClock;
         private int div = 1;
         private int addedGCLKNum = 0;
         ObservableCollection<int> div_ItemSourse;
@@ -91,9 +91,9 @@ namespace Chip_MBS7264_Pro.NoSupportFrequency
             var type = (byte)receiver.ConstData.CabinetConstructionInfo.ModuleScanType;
             // Bits 12..7 of chip register group 0 hold the scan count minus 1, masked to 6 bits. A
             // scan type of 0 wraps to 0x3F. SetScanCountToRegister writes the same field.
-            receiver.ConstData.ChipRegisterGroups[0].Red = UIntOperation.SetBitsValue(receiver.ConstData.ChipRegisterGroups[0].Red, 12, 7, (uint)(ushort)((type - 1) & 0x3F));
-            receiver.ConstData.ChipRegisterGroups[0].Green = UIntOperation.SetBitsValue(receiver.ConstData.ChipRegisterGroups[0].Green, 12, 7, (uint)(ushort)((type - 1) & 0x3F));
-            receiver.ConstData.ChipRegisterGroups[0].Blue = UIntOperation.SetBitsValue(receiver.ConstData.ChipRegisterGroups[0].Blue, 12, 7, (uint)(ushort)((type - 1) & 0x3F));
+            receiver.ConstData.ChipRegisterGroups[0].Red = UIntOperation.SetBitsValue(receiver.ConstData.ChipRegisterGroups[0].Red, 12, 7, (uint)((type - 1) & 0x3F));
+            receiver.ConstData.ChipRegisterGroups[0].Green = UIntOperation.SetBitsValue(receiver.ConstData.ChipRegisterGroups[0].Green, 12, 7, (uint)((type - 1) & 0x3F));
+            receiver.ConstData.ChipRegisterGroups[0].Blue = UIntOperation.SetBitsValue(receiver.ConstData.ChipRegisterGroups[0].Blue, 12, 7, (uint)((type - 1) & 0x3F));
             _registers = regs;
             FrequencyModel = frequencyModel;
             receiverConstData = receiver.ConstData;
@@ -108,9 +108,7 @@ namespace Chip_MBS7264_Pro.NoSupportFrequency
                 GrayDepth_ItemSourse = new ObservableCollection<int> { 13, 14, 15, 16 };
                 //每帧分块数量
                 PartNumPerRef_ItemSourse = new ObservableCollection<int> { 1, 2, 4, 8 };
-                // This line is overwritten at once by the next line. The value that takes effect
-                // comes from bits 3..2 of register group 0, read as a power of two.
-                partNumPerRef = PartNumPerRef_ItemSourse.FirstOrDefault(x => x == 1);
+                // The count comes from bits 3..2 of register group 0, read as a power of two.
                 partNumPerRef = (int)Math.Pow(2, UIntOperation.GetBitsValue(receiverConstData.ChipRegisterGroups[0].Red,3,2));
 
                 InitDclkItemList();
@@ -154,12 +152,12 @@ namespace Chip_MBS7264_Pro.NoSupportFrequency
             // type.
             if (boardInfo != ModuleDriverType.MBS7264最简IC板)
             {
-                var hh = ExpandHelper.FindFrequencyControl("GradientTransTime",FreqyencyGroupEnum.Expand) as NovaNumberField;
-                if (hh != null)
+                var gradientTransTimeControl = ExpandHelper.FindFrequencyControl("GradientTransTime",FreqyencyGroupEnum.Expand) as NovaNumberField;
+                if (gradientTransTimeControl != null)
                 {
-                    hh.Title = LangStrResource.ModeBase.GetLangStrEx("第一行偏暗补偿时间：", "chip_FirstDarkTime");
-                    hh.ToolTip = LangStrResource.ModeBase.GetLangStrEx("第一行偏暗补偿时间：", "chip_FirstDarkTime");
-                    hh.NumberFieldDesc = LangStrResource.ModeBase.GetLangStrEx("第一行偏暗补偿时间：", "chip_FirstDarkTime");
+                    gradientTransTimeControl.Title = LangStrResource.ModeBase.GetLangStrEx("第一行偏暗补偿时间：", "chip_FirstDarkTime");
+                    gradientTransTimeControl.ToolTip = LangStrResource.ModeBase.GetLangStrEx("第一行偏暗补偿时间：", "chip_FirstDarkTime");
+                    gradientTransTimeControl.NumberFieldDesc = LangStrResource.ModeBase.GetLangStrEx("第一行偏暗补偿时间：", "chip_FirstDarkTime");
                 }
             }
         }
@@ -204,8 +202,7 @@ namespace Chip_MBS7264_Pro.NoSupportFrequency
                 // uses. For example, cycle 4, M 2, N 5, Div 1, P 1 gives 31.25 * 2 / 5 = 12.5. A
                 // zero cycle or zero N yields Infinity or NaN rather than an exception, so the
                 // catch here covers mainly a short _registers list.
-                var value5 = (float)Math.Round((125f / dclkTimes * m / (n * div * point)), 1);
-                return value5;
+                return (float)Math.Round((125f / dclkTimes * m / (n * div * point)), 1);
             }
             catch (Exception)
             {
@@ -350,12 +347,12 @@ namespace Chip_MBS7264_Pro.NoSupportFrequency
                 {
                     partNumPerRef = value;
                     RaisePropertyChanged("PartNumPerRef");
-                    var comboxControl = ExpandHelper.FindFrequencyControl("Fullrefresh",FreqyencyGroupEnum.Expand) as NovaNumberField;
-                    if (comboxControl != null)
+                    var fullrefreshControl = ExpandHelper.FindFrequencyControl("Fullrefresh",FreqyencyGroupEnum.Expand) as NovaNumberField;
+                    if (fullrefreshControl != null)
                     {
                         // The full-refresh maximum is sub-frames * 16 - 1. For example, 4
                         // sub-frames allow 0..63.
-                        comboxControl.SetControlMaxValue(value * 16 - 1);
+                        fullrefreshControl.SetControlMaxValue(value * 16 - 1);
                     }
                     SaveUIParamToReceiverCard();
                     UpdateCapability();
@@ -398,11 +395,11 @@ namespace Chip_MBS7264_Pro.NoSupportFrequency
         {
             get
             {
-                return dclkDclock_ItemSourse;
+                return dclkClock_ItemSourse;
             }
             set
             {
-                dclkDclock_ItemSourse = value;
+                dclkClock_ItemSourse = value;
                 RaisePropertyChanged("DclkClock_ItemSourse");
             }
         }
@@ -411,14 +408,14 @@ namespace Chip_MBS7264_Pro.NoSupportFrequency
         {
             get
             {
-                return dclkDclock;
+                return dclkClock;
             }
             set
             {
                 if (value == null || DclkClock_ItemSourse == null) return;
                 // Only an instance from the item source is kept. A key that is not listed leaves
                 // DclkClock null.
-                dclkDclock = DclkClock_ItemSourse.FirstOrDefault(x => value.Key == x.Key);
+                dclkClock = DclkClock_ItemSourse.FirstOrDefault(x => value.Key == x.Key);
                 RaisePropertyChanged("DclkClock");
                 SaveUIParamToReceiverCard();
                 UpdateCapability();
@@ -479,11 +476,11 @@ namespace Chip_MBS7264_Pro.NoSupportFrequency
         {
             get
             {
-                return gclkDclock;
+                return gclkClock;
             }
             set
             {
-                gclkDclock = value;
+                gclkClock = value;
                 RaisePropertyChanged("GclkClock");
             }
         }
@@ -640,7 +637,7 @@ namespace Chip_MBS7264_Pro.NoSupportFrequency
             }
         }
 
-        private void SaveAddGrak()
+        private void SaveAddedGclkNum()
         {
             if (receiverConstData == null || _isInitial || _registers == null) return;
 
@@ -829,7 +826,7 @@ namespace Chip_MBS7264_Pro.NoSupportFrequency
             savePartNum();
             SaveDiv();
             SaveMnp();
-            SaveAddGrak();
+            SaveAddedGclkNum();
             SetShadowElimination();
             SaveGrad();
             SaveGray();
@@ -979,7 +976,7 @@ namespace Chip_MBS7264_Pro.NoSupportFrequency
                     // With compensation on, the depth can be chosen only at 13. The checkbox is
                     // disabled at depth 16 with compensation off, because the two-bit field cannot
                     // go higher.
-                    isEnabled = GrayDepth == 13 ? true : false;
+                    isEnabled = GrayDepth == 13;
                 }
                 else
                 {
@@ -1028,54 +1025,54 @@ namespace Chip_MBS7264_Pro.NoSupportFrequency
         /// </summary>
         private void ParamsValidation()
         {
-            // The name is inverted: true means the parameters failed validation. That one flag
+            // True means the parameters failed validation. That one flag
             // marks every clock and timing control as an error together, so the fault cannot be
             // traced to a single field.
-            var isVaild = !ParamValidation();
+            var isInvalid = !ParamValidation();
 
             if (ExpandHelper.FindFrequencyControl("DclkClock",FreqyencyGroupEnum.Expand) is NovaComboBox dclkClockControl)
             {
-                dclkClockControl.IsError = isVaild;
+                dclkClockControl.IsError = isInvalid;
                 RaisePropertyChanged("DclkClock");
             }
             if (ExpandHelper.FindFrequencyControl("M",FreqyencyGroupEnum.Expand) is NovaNumberField mControl)
             {
-                mControl.IsError = isVaild;
+                mControl.IsError = isInvalid;
                 RaisePropertyChanged("M");
             }
             if (ExpandHelper.FindFrequencyControl("N",FreqyencyGroupEnum.Expand) is NovaNumberField nControl)
             {
-                nControl.IsError = isVaild;
+                nControl.IsError = isInvalid;
                 RaisePropertyChanged("N");
             }
             if (ExpandHelper.FindFrequencyControl("Div",FreqyencyGroupEnum.Expand) is NovaComboBox divControl)
             {
-                divControl.IsError = isVaild;
+                divControl.IsError = isInvalid;
                 RaisePropertyChanged("Div");
             }
             if (ExpandHelper.FindFrequencyControl("ShadowEliminationTime",FreqyencyGroupEnum.Expand) is NovaNumberField shadowEliminationTimeControl)
             {
-                shadowEliminationTimeControl.IsError = isVaild;
+                shadowEliminationTimeControl.IsError = isInvalid;
                 RaisePropertyChanged("ShadowEliminationTime");
             }
             if (ExpandHelper.FindFrequencyControl("GradientTransTime",FreqyencyGroupEnum.Expand) is NovaNumberField gradientTransTimeControl)
             {
-                gradientTransTimeControl.IsError = isVaild;
+                gradientTransTimeControl.IsError = isInvalid;
                 RaisePropertyChanged("GradientTransTime");
             }
-            if (ExpandHelper.FindFrequencyControl("BrightEfficiency",FreqyencyGroupEnum.Expand) is NovaTextBlock brightEfficiency)
+            if (ExpandHelper.FindFrequencyControl("BrightEfficiency",FreqyencyGroupEnum.Expand) is NovaTextBlock brightEfficiencyControl)
             {
                 // BrightEfficiency is a percentage here, because UpdateCapability scales the ratio
                 // by 100. It must be greater than 0 and no more than 100, the same rule
                 // ParamValidation applies to the raw ratio.
                 if (BrightEfficiency > 100 || BrightEfficiency <= 0)
                 {
-                    brightEfficiency.IsError = true;
+                    brightEfficiencyControl.IsError = true;
                     RaisePropertyChanged("BrightEfficiency");
                 }
                 else
                 {
-                    brightEfficiency.IsError = false;
+                    brightEfficiencyControl.IsError = false;
                     RaisePropertyChanged("BrightEfficiency");
                 }
             }
@@ -1089,15 +1086,14 @@ namespace Chip_MBS7264_Pro.NoSupportFrequency
             // Uses the two-decimal display text of the selected DCLK entry as the DCLK frequency
             // in MHz, so the check works on the rounded value the user sees. With no selection it
             // parses "0", and the PixelFreq range check below then fails.
-            if (!float.TryParse((dclkDclock?.DispalyName?.ToString()) ?? "0", out float dclk)) return false;
-            var divInt = (byte)Div;
+            if (!float.TryParse((dclkClock?.DispalyName?.ToString()) ?? "0", out float dclk)) return false;
 
             // Guards the divisions below. Div is 0 only if the value assigned to Div was not in
             // Div_ItemSourse, because FirstOrDefault then yields 0.
             if (N == 0 || Div == 0) return false;
             // GCLK = DCLK * M / (N * Div). For example, DCLK 31.25 with M 2, N 5 and Div 1 gives
             // 12.5.
-            float f = (dclk * M) / ((N) * (byte)Div); // gclk
+            float f = (dclk * M) / (N * Div); // gclk
             // Background clock is DCLK / N * 10, and it must stay between 7 and 25. For example,
             // 31.25 / 5 * 10 = 62.5 fails, while DCLK 12.5 with N 5 gives 25 and passes.
             float PixelFreq = ((float)(dclk * 1.0 / N) * 10);//background clk
@@ -1105,7 +1101,7 @@ namespace Chip_MBS7264_Pro.NoSupportFrequency
             // The M/N product before the divider. It is range-checked only when Div is 1, and must
             // then lie strictly between 60 and 300.
             float f0 = dclk * M / N;
-            if (divInt == 1 && (f0 <= 60 || f0 >= 300)) return false;
+            if (Div == 1 && (f0 <= 60 || f0 >= 300)) return false;
             if (f >= 180) return false;
             // Fails when the GCLK count one scan needs is more than the scan can hold. Both values
             // come from the calculator run in UpdateCapability, so validation is only current
