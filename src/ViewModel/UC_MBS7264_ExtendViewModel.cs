@@ -145,7 +145,7 @@ namespace Chip_MBS7264_Pro.ViewModel
         public CurrentGainStepInfo GainStepInfo
         {
             get { return _currentGainStepInfo; }
-            set { _currentGainStepInfo = value; ((ObservableObject)this).RaisePropertyChanged(nameof(GainStepInfo)); }
+            set { _currentGainStepInfo = value; RaisePropertyChanged(nameof(GainStepInfo)); }
         }
 
         /// <summary>
@@ -183,7 +183,7 @@ namespace Chip_MBS7264_Pro.ViewModel
         public Visibility Visibility6869
         {
             get { return _visibility6869; }
-            set { _visibility6869 = value; ((ObservableObject)this).RaisePropertyChanged(nameof(Visibility6869)); }
+            set { _visibility6869 = value; RaisePropertyChanged(nameof(Visibility6869)); }
         }
 
         /// <summary>
@@ -195,7 +195,7 @@ namespace Chip_MBS7264_Pro.ViewModel
             set
             {
                 _rOpentestThresholdValueList = value;
-                ((ObservableObject)this).RaisePropertyChanged("ROpentestThresholdValueList");
+                RaisePropertyChanged("ROpentestThresholdValueList");
             }
         }
 
@@ -239,7 +239,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     },
                 };
                 UCPropertyNotify?.Invoke(list);
-                ((ObservableObject)this).RaisePropertyChanged("ROpentestThresholdValue");
+                RaisePropertyChanged("ROpentestThresholdValue");
             }
         }
 
@@ -252,7 +252,7 @@ namespace Chip_MBS7264_Pro.ViewModel
             set
             {
                 _rOpentestVolateList = value;
-                ((ObservableObject)this).RaisePropertyChanged("ROpentestVolateList");
+                RaisePropertyChanged("ROpentestVolateList");
             }
         }
 
@@ -277,7 +277,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 });
                 UCPropertyNotify?.Invoke(list);
-                ((ObservableObject)this).RaisePropertyChanged("ROpentestVolateValue");
+                RaisePropertyChanged("ROpentestVolateValue");
             }
         }
         /// <summary>
@@ -299,7 +299,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = value ? 1 : 0,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(RFirstSweepEliminationEn));
+                RaisePropertyChanged(nameof(RFirstSweepEliminationEn));
             }
         }
         /// <summary>
@@ -321,7 +321,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = value ? 1 : 0,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(GFirstSweepEliminationEn));
+                RaisePropertyChanged(nameof(GFirstSweepEliminationEn));
             }
         }
 
@@ -344,7 +344,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = value ? 1 : 0,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(BFirstSweepEliminationEn));
+                RaisePropertyChanged(nameof(BFirstSweepEliminationEn));
             }
         }
 
@@ -367,7 +367,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(RFirstSweepElimination));
+                RaisePropertyChanged(nameof(RFirstSweepElimination));
             }
         }
         /// <summary>
@@ -389,7 +389,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(GFirstSweepElimination));
+                RaisePropertyChanged(nameof(GFirstSweepElimination));
             }
         }
 
@@ -412,7 +412,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(BFirstSweepElimination));
+                RaisePropertyChanged(nameof(BFirstSweepElimination));
             }
         }
 
@@ -435,7 +435,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(RUnderEliminateGhost));
+                RaisePropertyChanged(nameof(RUnderEliminateGhost));
             }
         }
         /// <summary>
@@ -457,7 +457,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(GUnderEliminateGhost));
+                RaisePropertyChanged(nameof(GUnderEliminateGhost));
             }
         }
 
@@ -480,7 +480,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(BUnderEliminateGhost));
+                RaisePropertyChanged(nameof(BUnderEliminateGhost));
             }
         }
         /// <summary>
@@ -502,7 +502,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = value ? 1 : 0,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(RDarkBlockCompensationOneEn));
+                RaisePropertyChanged(nameof(RDarkBlockCompensationOneEn));
             }
         }
 
@@ -525,7 +525,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = value ? 1 : 0,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(GDarkBlockCompensationOneEn));
+                RaisePropertyChanged(nameof(GDarkBlockCompensationOneEn));
             }
         }
         /// <summary>
@@ -547,7 +547,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = value ? 1 : 0,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(BDarkBlockCompensationOneEn));
+                RaisePropertyChanged(nameof(BDarkBlockCompensationOneEn));
             }
         }
 
@@ -570,7 +570,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(RDarkBlockCompensationOne));
+                RaisePropertyChanged(nameof(RDarkBlockCompensationOne));
             }
         }
         /// <summary>
@@ -592,7 +592,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(GDarkBlockCompensationOne));
+                RaisePropertyChanged(nameof(GDarkBlockCompensationOne));
             }
         }
 
@@ -615,7 +615,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(BDarkBlockCompensationOne));
+                RaisePropertyChanged(nameof(BDarkBlockCompensationOne));
             }
         }
 
@@ -638,7 +638,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(RDarkBlockCompensationTwo));
+                RaisePropertyChanged(nameof(RDarkBlockCompensationTwo));
             }
         }
         /// <summary>
@@ -660,7 +660,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(GDarkBlockCompensationTwo));
+                RaisePropertyChanged(nameof(GDarkBlockCompensationTwo));
             }
         }
 
@@ -683,7 +683,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(BDarkBlockCompensationTwo));
+                RaisePropertyChanged(nameof(BDarkBlockCompensationTwo));
             }
         }
 
@@ -706,7 +706,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(RDarkBlockCompensationThree));
+                RaisePropertyChanged(nameof(RDarkBlockCompensationThree));
             }
         }
 
@@ -729,7 +729,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(GDarkBlockCompensationThree));
+                RaisePropertyChanged(nameof(GDarkBlockCompensationThree));
             }
         }
 
@@ -752,7 +752,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(BDarkBlockCompensationThree));
+                RaisePropertyChanged(nameof(BDarkBlockCompensationThree));
             }
         }
         /// <summary>
@@ -774,7 +774,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(RLowAshColorCastCompensation));
+                RaisePropertyChanged(nameof(RLowAshColorCastCompensation));
             }
         }
         /// <summary>
@@ -796,7 +796,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(GLowAshColorCastCompensation));
+                RaisePropertyChanged(nameof(GLowAshColorCastCompensation));
             }
         }
 
@@ -819,7 +819,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(BLowAshColorCastCompensation));
+                RaisePropertyChanged(nameof(BLowAshColorCastCompensation));
             }
         }
         /// <summary>
@@ -841,7 +841,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = value ? 1 : 0,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(RLowGrayEn));
+                RaisePropertyChanged(nameof(RLowGrayEn));
             }
         }
 
@@ -864,7 +864,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = value ? 1 : 0,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(GLowGrayEn));
+                RaisePropertyChanged(nameof(GLowGrayEn));
             }
         }
         //LowGrayEn__B
@@ -887,7 +887,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = value ? 1 : 0,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(BLowGrayEn));
+                RaisePropertyChanged(nameof(BLowGrayEn));
             }
         }
 
@@ -910,7 +910,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = value ? 1 : 0,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(ROpenLowGrayEn));
+                RaisePropertyChanged(nameof(ROpenLowGrayEn));
             }
         }
 
@@ -933,7 +933,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = value ? 1 : 0,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(GOpenLowGrayEn));
+                RaisePropertyChanged(nameof(GOpenLowGrayEn));
             }
         }
 
@@ -956,7 +956,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = value ? 1 : 0,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(BOpenLowGrayEn));
+                RaisePropertyChanged(nameof(BOpenLowGrayEn));
             }
         }
 
@@ -979,7 +979,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(RAdvancedRLowAshColorCastCompensation1));
+                RaisePropertyChanged(nameof(RAdvancedRLowAshColorCastCompensation1));
             }
         }
 
@@ -1002,7 +1002,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(GAdvancedRLowAshColorCastCompensation1));
+                RaisePropertyChanged(nameof(GAdvancedRLowAshColorCastCompensation1));
             }
         }
         /// <summary>
@@ -1024,7 +1024,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(BAdvancedRLowAshColorCastCompensation1));
+                RaisePropertyChanged(nameof(BAdvancedRLowAshColorCastCompensation1));
             }
         }
 
@@ -1047,7 +1047,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(StaggeredChannels));
+                RaisePropertyChanged(nameof(StaggeredChannels));
             }
         }
         /// <summary>
@@ -1069,7 +1069,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(StaggeredChannelsG));
+                RaisePropertyChanged(nameof(StaggeredChannelsG));
             }
         }
 
@@ -1092,7 +1092,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(StaggeredChannelsB));
+                RaisePropertyChanged(nameof(StaggeredChannelsB));
             }
         }
 
@@ -1116,7 +1116,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(ChannelsStartSpeed));
+                RaisePropertyChanged(nameof(ChannelsStartSpeed));
             }
         }
         //ChannelsStartSpeed_G
@@ -1140,7 +1140,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(ChannelsStartSpeedG));
+                RaisePropertyChanged(nameof(ChannelsStartSpeedG));
             }
         }
         /// <summary>
@@ -1162,7 +1162,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(ChannelsStartSpeedB));
+                RaisePropertyChanged(nameof(ChannelsStartSpeedB));
             }
         }
 
@@ -1185,7 +1185,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(RAdvancedRLowAshColorCastCompensation2));
+                RaisePropertyChanged(nameof(RAdvancedRLowAshColorCastCompensation2));
             }
         }
 
@@ -1208,7 +1208,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(GAdvancedRLowAshColorCastCompensation2));
+                RaisePropertyChanged(nameof(GAdvancedRLowAshColorCastCompensation2));
             }
         }
 
@@ -1231,7 +1231,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(BAdvancedRLowAshColorCastCompensation2));
+                RaisePropertyChanged(nameof(BAdvancedRLowAshColorCastCompensation2));
             }
         }
         /// <summary>
@@ -1253,7 +1253,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(RAdvancedRLowAshColorCastCompensation3));
+                RaisePropertyChanged(nameof(RAdvancedRLowAshColorCastCompensation3));
             }
         }
         /// <summary>
@@ -1275,7 +1275,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(GAdvancedRLowAshColorCastCompensation3));
+                RaisePropertyChanged(nameof(GAdvancedRLowAshColorCastCompensation3));
             }
         }
         /// <summary>
@@ -1297,7 +1297,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(BAdvancedRLowAshColorCastCompensation3));
+                RaisePropertyChanged(nameof(BAdvancedRLowAshColorCastCompensation3));
             }
         }
         /// <summary>
@@ -1319,7 +1319,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(RLowGrayFour1));
+                RaisePropertyChanged(nameof(RLowGrayFour1));
             }
         }
 
@@ -1342,7 +1342,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(GLowGrayFour1));
+                RaisePropertyChanged(nameof(GLowGrayFour1));
             }
         }
         /// <summary>
@@ -1364,7 +1364,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(BLowGrayFour1));
+                RaisePropertyChanged(nameof(BLowGrayFour1));
             }
         }
 
@@ -1387,7 +1387,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(RLowGrayFour2));
+                RaisePropertyChanged(nameof(RLowGrayFour2));
             }
         }
         /// <summary>
@@ -1409,7 +1409,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(GLowGrayFour2));
+                RaisePropertyChanged(nameof(GLowGrayFour2));
             }
         }
         /// <summary>
@@ -1431,7 +1431,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(BLowGrayFour2));
+                RaisePropertyChanged(nameof(BLowGrayFour2));
             }
         }
         /// <summary>
@@ -1453,7 +1453,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(RLowGrayFour3));
+                RaisePropertyChanged(nameof(RLowGrayFour3));
             }
         }
         /// <summary>
@@ -1475,7 +1475,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(GLowGrayFour3));
+                RaisePropertyChanged(nameof(GLowGrayFour3));
             }
         }
         /// <summary>
@@ -1497,7 +1497,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(BLowGrayFour3));
+                RaisePropertyChanged(nameof(BLowGrayFour3));
             }
         }
         /// <summary>
@@ -1519,7 +1519,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = value ? 1 : 0,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(RGrayHorizontalStripesEliminateEn));
+                RaisePropertyChanged(nameof(RGrayHorizontalStripesEliminateEn));
             }
         }
 
@@ -1542,7 +1542,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = value ? 1 : 0,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(GGrayHorizontalStripesEliminateEn));
+                RaisePropertyChanged(nameof(GGrayHorizontalStripesEliminateEn));
             }
         }
 
@@ -1565,7 +1565,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = value ? 1 : 0,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(BGrayHorizontalStripesEliminateEn));
+                RaisePropertyChanged(nameof(BGrayHorizontalStripesEliminateEn));
             }
         }
         /// <summary>
@@ -1587,7 +1587,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 };
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { UCPropertyNotifyModel });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(LowAshUniformityImproved1));
+                RaisePropertyChanged(nameof(LowAshUniformityImproved1));
             }
         }
 
@@ -1613,7 +1613,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     },
                 };
                 UCPropertyNotify?.Invoke(list);
-                ((ObservableObject)this).RaisePropertyChanged(nameof(RLowAshUniformityImproved2));
+                RaisePropertyChanged(nameof(RLowAshUniformityImproved2));
             }
         }
         /// <summary>
@@ -1638,7 +1638,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     },
                 };
                 UCPropertyNotify?.Invoke(list);
-                ((ObservableObject)this).RaisePropertyChanged(nameof(GLowAshUniformityImproved2));
+                RaisePropertyChanged(nameof(GLowAshUniformityImproved2));
             }
         }
 
@@ -1664,7 +1664,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     },
                 };
                 UCPropertyNotify?.Invoke(list);
-                ((ObservableObject)this).RaisePropertyChanged(nameof(BLowAshUniformityImproved2));
+                RaisePropertyChanged(nameof(BLowAshUniformityImproved2));
             }
         }
         //    #####RDislodgeBadPointsGrade   :14  8:6  Bits  111     R通道坏点阈值RG_E_PO_res级数
@@ -1685,7 +1685,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 });
                 UCPropertyNotify?.Invoke(list);
-                ((ObservableObject)this).RaisePropertyChanged(nameof(RDislodgeBadPointsGrade));
+                RaisePropertyChanged(nameof(RDislodgeBadPointsGrade));
             }
         }
 
@@ -1709,7 +1709,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 });
                 UCPropertyNotify?.Invoke(list);
-                ((ObservableObject)this).RaisePropertyChanged(nameof(GDislodgeBadPointsGrade));
+                RaisePropertyChanged(nameof(GDislodgeBadPointsGrade));
             }
         }
 
@@ -1733,7 +1733,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     Value = (int)value,
                 });
                 UCPropertyNotify?.Invoke(list);
-                ((ObservableObject)this).RaisePropertyChanged(nameof(BDislodgeBadPointsGrade));
+                RaisePropertyChanged(nameof(BDislodgeBadPointsGrade));
             }
         }
 
@@ -1762,7 +1762,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                 // With sync on, the sibling setters mirror back, and the equality guard on this
                 // field stops the loop.
                 UCPropertyNotify?.Invoke(list);
-                ((ObservableObject)this).RaisePropertyChanged(nameof(RCurrentGain));
+                RaisePropertyChanged(nameof(RCurrentGain));
                 UpdateRCurrentGainPercent(value);
                 // With sync on, one change writes all three channels. That raises three register
                 // notifications.
@@ -1786,7 +1786,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                 _gCurrentGain = value;
                 var list = new List<UCPropertyNotifyModel> { new UCPropertyNotifyModel() { Index = 16, RGBType = RGBType.G, StartBitIndex = 5, EndBitIndex = 0, Value = (int)value, }, };
                 UCPropertyNotify?.Invoke(list);
-                ((ObservableObject)this).RaisePropertyChanged(nameof(GCurrentGain));
+                RaisePropertyChanged(nameof(GCurrentGain));
                 UpdateGCurrentGainPercent(value);
                 if (SynAdjustEnable)
                 {
@@ -1807,7 +1807,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                 _bCurrentGain = value;
                 var list = new List<UCPropertyNotifyModel> { new UCPropertyNotifyModel() { Index = 16, RGBType = RGBType.B, StartBitIndex = 5, EndBitIndex = 0, Value = (int)value, }, };
                 UCPropertyNotify?.Invoke(list);
-                ((ObservableObject)this).RaisePropertyChanged(nameof(BCurrentGain));
+                RaisePropertyChanged(nameof(BCurrentGain));
                 UpdateBCurrentGainPercent(value);
                 if (SynAdjustEnable)
                 {
@@ -1859,7 +1859,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                 // default table: 50 snaps to step 27 (about 50.00%), and 27 is written to the
                 // register.
                 _RCurrentGainP = Math.Round((_currentGainStepInfo.GainStepMapping[index].CurrentGain * 100f), 2);
-                ((ObservableObject)this).RaisePropertyChanged(nameof(RCurrentGainP));
+                RaisePropertyChanged(nameof(RCurrentGainP));
                 this.RCurrentGain = (byte)_currentGainStepInfo.GainStepMapping[index].RegistorValue;
             }
         }
@@ -1875,7 +1875,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                 if (IsEqual(value, GCurrentGainP)) return;
                 var index = GetNearIndex(value);
                 _GCurrentGainP = Math.Round((_currentGainStepInfo.GainStepMapping[index].CurrentGain * 100), 2);
-                ((ObservableObject)this).RaisePropertyChanged(nameof(GCurrentGainP));
+                RaisePropertyChanged(nameof(GCurrentGainP));
                 this.GCurrentGain = (byte)_currentGainStepInfo.GainStepMapping[index].RegistorValue;
             }
         }
@@ -1890,7 +1890,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                 if (IsEqual(value, BCurrentGainP)) return;
                 var index = GetNearIndex(value);
                 _BCurrentGainP = Math.Round((_currentGainStepInfo.GainStepMapping[index].CurrentGain * 100), 2);
-                ((ObservableObject)this).RaisePropertyChanged(nameof(BCurrentGainP));
+                RaisePropertyChanged(nameof(BCurrentGainP));
                 this.BCurrentGain = (byte)_currentGainStepInfo.GainStepMapping[index].RegistorValue;
             }
         }
@@ -1904,7 +1904,7 @@ namespace Chip_MBS7264_Pro.ViewModel
             set
             {
                 _rCurrentGainPercent = value;
-                ((ObservableObject)this).RaisePropertyChanged(nameof(RCurrentGainPercent));
+                RaisePropertyChanged(nameof(RCurrentGainPercent));
             }
         }
         public string GCurrentGainPercent
@@ -1916,7 +1916,7 @@ namespace Chip_MBS7264_Pro.ViewModel
             set
             {
                 _gCurrentGainPercent = value;
-                ((ObservableObject)this).RaisePropertyChanged(nameof(GCurrentGainPercent));
+                RaisePropertyChanged(nameof(GCurrentGainPercent));
             }
         }
         public string BCurrentGainPercent
@@ -1928,7 +1928,7 @@ namespace Chip_MBS7264_Pro.ViewModel
             set
             {
                 _bCurrentGainPercent = value;
-                ((ObservableObject)this).RaisePropertyChanged(nameof(BCurrentGainPercent));
+                RaisePropertyChanged(nameof(BCurrentGainPercent));
             }
         }
 
@@ -1946,7 +1946,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                 // The marker carries no bit range, so receivers have to handle SYNADJUST
                 // separately.
                 UCPropertyNotify?.Invoke(new List<UCPropertyNotifyModel> { new UCPropertyNotifyModel { Index = 0, RGBType = RGBType.SYNADJUST } });
-                ((ObservableObject)this).RaisePropertyChanged(nameof(SynAdjustEnable));
+                RaisePropertyChanged(nameof(SynAdjustEnable));
             }
         }
 
@@ -1972,7 +1972,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     }
                 };
                 UCPropertyNotify?.Invoke(list);
-                ((ObservableObject)this).RaisePropertyChanged(nameof(FailureLEDEliminationEn));
+                RaisePropertyChanged(nameof(FailureLEDEliminationEn));
             }
         }
 
@@ -1998,7 +1998,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                     }
                 };
                 UCPropertyNotify?.Invoke(list);
-                ((ObservableObject)this).RaisePropertyChanged(nameof(FailureResetEn));
+                RaisePropertyChanged(nameof(FailureResetEn));
             }
         }
         #endregion
