@@ -166,7 +166,7 @@ namespace Chip_MBS7264_Pro.ViewModel
         /// The voltage labels are fixed and not translated; their order follows the 2-bit field
         /// values 0-3.
         /// </summary>
-        private void InitvoltageValueList()
+        private void InitVoltageValueList()
         {
             List<string> voltageValueList = new List<string>
             {
@@ -2014,7 +2014,7 @@ namespace Chip_MBS7264_Pro.ViewModel
         {
             isEnableLanguage = true;
             //刷新显示
-            byte ROpentestThresholdValueIndex = ROpentestThresholdValue;  
+            byte thresholdIndex = ROpentestThresholdValue;  
             ROpentestThresholdValueList = new ObservableCollection<string>
             {
                 LangStrResource.ModeBase.GetLangStrEx("关闭","Module_close"),
@@ -2022,7 +2022,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                 LangStrResource.ModeBase.GetLangStrEx("动态节能模式1","chip_DynamicEnergySaveMode1"),
                 LangStrResource.ModeBase.GetLangStrEx("动态节能模式2","chip_DynamicEnergySaveMode2")
             };
-            ROpentestThresholdValue = ROpentestThresholdValueIndex;         
+            ROpentestThresholdValue = thresholdIndex;         
             isEnableLanguage = false;
 
         }
@@ -2032,7 +2032,7 @@ namespace Chip_MBS7264_Pro.ViewModel
             dataAccessor = ScanBoardAccessor.SendScanBoardParameters.Instance.Accessor;
             /*因为此3个变值在自动动态节能 Combobox中用到故只能此处初始化*/
             InitOpentestThresholdValueList();
-            InitvoltageValueList();
+            InitVoltageValueList();
 
             // Unsubscribing before subscribing keeps the handler registered only once for this
             // instance. Dispose removes it again, which stops the static event from holding on to
@@ -2208,11 +2208,6 @@ namespace Chip_MBS7264_Pro.ViewModel
                     RDislodgeBadPointsGrade = (byte)UIntOperation.GetBitsValue(register.R, 8, 6);
                     GDislodgeBadPointsGrade = (byte)UIntOperation.GetBitsValue(register.G, 8, 6);
                     BDislodgeBadPointsGrade = (byte)UIntOperation.GetBitsValue(register.B, 8, 6);
-                    // The dislodge grades are read a second time here. The repeat changes nothing,
-                    // because the setters return early on equal values.
-                    RDislodgeBadPointsGrade = (byte)UIntOperation.GetBitsValue(register.R, 8, 6);
-                    GDislodgeBadPointsGrade = (byte)UIntOperation.GetBitsValue(register.G, 8, 6);
-                    BDislodgeBadPointsGrade = (byte)UIntOperation.GetBitsValue(register.B, 8, 6);
                     break;
                 case 16:
                     RCurrentGain = (byte)UIntOperation.GetBitsValue(register.R, 5, 0);
@@ -2330,10 +2325,10 @@ namespace Chip_MBS7264_Pro.ViewModel
             if (rGain < 0 || rGain >= 64)
                 return;
 
-            RCurrentGainPercent = (_currentGainStepInfo.GainStepMapping[(int)rGain].CurrentGain * 100f).ToString("f2") + "%";
+            RCurrentGainPercent = (_currentGainStepInfo.GainStepMapping[rGain].CurrentGain * 100f).ToString("f2") + "%";
             // Setting RCurrentGainP snaps to the nearest step and writes RCurrentGain back. This
             // is the same value, so the setter returns and the loop ends.
-            RCurrentGainP = Math.Round((_currentGainStepInfo.GainStepMapping[(int)rGain].CurrentGain * 100f), 2);
+            RCurrentGainP = Math.Round((_currentGainStepInfo.GainStepMapping[rGain].CurrentGain * 100f), 2);
         }
 
         private void UpdateGCurrentGainPercent(byte gGain)
@@ -2346,8 +2341,8 @@ namespace Chip_MBS7264_Pro.ViewModel
             if (gGain < 0 || gGain >= 64)
                 return;
 
-            GCurrentGainPercent = (_currentGainStepInfo.GainStepMapping[(int)gGain].CurrentGain * 100f).ToString("f2") + "%";
-            GCurrentGainP = Math.Round((_currentGainStepInfo.GainStepMapping[(int)gGain].CurrentGain * 100f), 2);
+            GCurrentGainPercent = (_currentGainStepInfo.GainStepMapping[gGain].CurrentGain * 100f).ToString("f2") + "%";
+            GCurrentGainP = Math.Round((_currentGainStepInfo.GainStepMapping[gGain].CurrentGain * 100f), 2);
         }
         private void UpdateBCurrentGainPercent(byte bGain)
         {
@@ -2359,8 +2354,8 @@ namespace Chip_MBS7264_Pro.ViewModel
             if (bGain < 0 || bGain >= 64)
                 return;
 
-            BCurrentGainPercent = (_currentGainStepInfo.GainStepMapping[(int)bGain].CurrentGain * 100f).ToString("f2") + "%";
-            BCurrentGainP = Math.Round((_currentGainStepInfo.GainStepMapping[(int)bGain].CurrentGain * 100f), 2);
+            BCurrentGainPercent = (_currentGainStepInfo.GainStepMapping[bGain].CurrentGain * 100f).ToString("f2") + "%";
+            BCurrentGainP = Math.Round((_currentGainStepInfo.GainStepMapping[bGain].CurrentGain * 100f), 2);
         }
 
         /// <summary>
@@ -2430,7 +2425,7 @@ namespace Chip_MBS7264_Pro.ViewModel
             }
             catch (Exception ex)
             {
-                ChipLogger.Instance.Log("", $"OnClickFailureLEDEliminationEn Exception={ex}");
+                ChipLogger.Instance.Log("", $"OnClickFailureResetEn Exception={ex}");
                 FailureResetEn = false;
                 NovaMessageBox.Show($"{LangStrResource.ModeBase.GetLangStrEx("参数下发失败！", "CabinetStr_SendFail")}", NovaMessageBoxImage.Error);
             }
@@ -2517,7 +2512,7 @@ namespace Chip_MBS7264_Pro.ViewModel
                 return;
             try
             {
-                byte[] groupBytes = GetSpecialGroupByte();
+                byte[] groupBytes = GetLedEliminationGroupBytes();
                 Nova.DMLayer.Object.CommonConstValue.Instance.ReceiverCardInstance.Scanboard02Info.IsStarSwipPoint = true;
                 EquipmentConnectionMode type = NormalSingleton<SelectedEquipmentManager>.Instance.SelectedEquipmentConnectionMode;
                 switch (type)
@@ -2542,7 +2537,6 @@ namespace Chip_MBS7264_Pro.ViewModel
             {
                 NovaMessageBox.Show($"{LangStrResource.ModeBase.GetLangStrEx("参数下发失败！", "CabinetStr_SendFail")}", NovaMessageBoxImage.Error);
             }
-            return;
         }
 
         /// <summary>
@@ -2553,7 +2547,7 @@ namespace Chip_MBS7264_Pro.ViewModel
         /// offsets to land in the extra slots. With 18 registers the buffer is 160 bytes, and
         /// offsets 144 and 152 are slots 18 and 19.
         /// </summary>
-        private byte[] GetSpecialGroupByte()
+        private byte[] GetLedEliminationGroupBytes()
         {
             int length = this._registerList.Count + 2;
             byte[] groupBytes = new byte[length * 8];
